@@ -193,14 +193,15 @@ namespace Jem_Catch.Tests
         }
 
         /// <summary>
-        /// A finger pressed away from every button and moved sideways by dx, a FreeDrag.
+        /// A finger pressed away from every button and moved sideways by dx and up by 50, a
+        /// FreeDrag; the cart is pushed back down to the bottom row within the two frames.
         /// </summary>
         private static void Drag(TestGame game, float dx)
         {
             game.Touch(TouchLocationState.Pressed, 300, 300);
-            game.Touch(TouchLocationState.Moved, 300 + dx, 300);
+            game.Touch(TouchLocationState.Moved, 300 + dx, 250);
             game.Step();
-            game.Touch(TouchLocationState.Released, 300 + dx, 300);
+            game.Touch(TouchLocationState.Released, 300 + dx, 250);
             game.Step();
         }
     }
