@@ -57,6 +57,9 @@ namespace Jem_Catch
         private Texture2D mPaused;
         private Texture2D mPauseIcon;
 
+        // Back's State Last Frame, So A Press Held Over Several Frames Counts Once
+        private ButtonState mOldBack;
+
         // Create An Enum For Screen
 
         private enum ScreenState
@@ -170,7 +173,7 @@ namespace Jem_Catch
                     GamePadButtons buttons = myButtons.Buttons;
 
                     // If we use the GamePadState to check which buttons are down, we can use the following syntax.
-                    if (buttons.Back == ButtonState.Pressed)
+                    if (buttons.Back == ButtonState.Pressed && mOldBack == ButtonState.Released)
                     {
                         this.Exit();
                     }
@@ -196,7 +199,7 @@ namespace Jem_Catch
                     GamePadButtons buttons1 = myButtons1.Buttons;
 
                     // If we use the GamePadState to check which buttons are down, we can use the following syntax.
-                    if (buttons1.Back == ButtonState.Pressed)
+                    if (buttons1.Back == ButtonState.Pressed && mOldBack == ButtonState.Released)
                     {
                         mCurrentScreen = ScreenState.Paused;
                     }
@@ -225,7 +228,7 @@ namespace Jem_Catch
                     GamePadButtons buttons4 = myButtons4.Buttons;
 
                     // If we use the GamePadState to check which buttons are down, we can use the following syntax.
-                    if (buttons4.Back == ButtonState.Pressed)
+                    if (buttons4.Back == ButtonState.Pressed && mOldBack == ButtonState.Released)
                     {
                         mCurrentScreen = ScreenState.Title;
                     }
@@ -245,9 +248,8 @@ namespace Jem_Catch
                             mCurrentScreen = ScreenState.Title;
                             ResetGreen();
                             ResetRed();
-                            // Total is not cleared on quit, so it carries into the next game's end
-                            // screen.
                             Score = 0;
+                            Total = 0;
                             Miss = 0;
                             Level = 1;
                         }
@@ -256,25 +258,29 @@ namespace Jem_Catch
                 case ScreenState.End:
                     //Create A GamePad To Return To Title For Pc
                     GamePadState myButtons2 = GamePad.GetState(PlayerIndex.One);
-                    if (myButtons2.Buttons.Back == ButtonState.Pressed)
+                    if (myButtons2.Buttons.Back == ButtonState.Pressed && mOldBack == ButtonState.Released)
                     {
                         mCurrentScreen = ScreenState.Title;
+                        Total = 0;
                     }
 
                     //Touch To Play Again
                     t = TouchPanel.GetState();
                     foreach (TouchLocation tl in t)
                     {
-                        // Play again goes straight to the game without resetting ball positions or
-                        // Total.
+                        // Play again goes straight to the game without resetting ball positions.
                         if (tl.State == TouchLocationState.Pressed && tl.Position.X > 310 && tl.Position.X < 500 && tl.Position.Y > 380 && tl.Position.Y < 460)
                         {
                             mCurrentScreen = ScreenState.Level1;
+                            Total = 0;
                         }
                     }
                     break;
 
             }
+
+            // Keep Back For Next Frame
+            mOldBack = GamePad.GetState(PlayerIndex.One).Buttons.Back;
 
             base.Update(gameTime);
         }

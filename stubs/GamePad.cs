@@ -7,18 +7,12 @@ namespace Microsoft.Xna.Framework.Input
     /// </summary>
     public static class GamePad
     {
-        // Whether Escape was down at the last call
-        private static bool mEscapeWasDown;
-
         /// <summary>
-        /// Back is pressed only in the first call after Escape goes down, so one press of
-        /// Escape is one press of Back however many frames it lasts.
+        /// Back is pressed for as long as Escape is held down.
         /// </summary>
         public static GamePadState GetState(PlayerIndex playerIndex)
         {
-            bool escapeDown = Keyboard.GetState().IsKeyDown(Keys.Escape);
-            Buttons buttons = escapeDown && !mEscapeWasDown ? Buttons.Back : 0;
-            mEscapeWasDown = escapeDown;
+            Buttons buttons = Keyboard.GetState().IsKeyDown(Keys.Escape) ? Buttons.Back : 0;
 
             return new GamePadState(new GamePadThumbSticks(), new GamePadTriggers(), new GamePadButtons(buttons), new GamePadDPad());
         }

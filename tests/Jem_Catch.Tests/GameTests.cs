@@ -76,7 +76,7 @@ namespace Jem_Catch.Tests
         }
 
         [Fact]
-        public void QuitGoesToTheTitleWithANewGameKeepingTotal()
+        public void QuitGoesToTheTitleWithANewGame()
         {
             using (TestGame game = new TestGame())
             {
@@ -91,7 +91,7 @@ namespace Jem_Catch.Tests
                 Assert.Equal(0, game.Get<int>("Score"));
                 Assert.Equal(0, game.Get<int>("Miss"));
                 Assert.Equal(1, game.Get<int>("Level"));
-                Assert.Equal(13, game.Get<int>("Total"));
+                Assert.Equal(0, game.Get<int>("Total"));
             }
         }
 
@@ -113,6 +113,29 @@ namespace Jem_Catch.Tests
 
                 game.Tap(400, 420);
                 Assert.Equal("Level1", game.Screen);
+                Assert.Equal(0, game.Get<int>("Total"));
+
+                // Back from the end screen also leaves the last game's total behind
+                game.Set("Level", 5);
+                game.Set("Score", 10);
+                game.Set("Total", 31);
+                game.Step();
+                game.Back(3);
+                Assert.Equal("Title", game.Screen);
+                Assert.Equal(0, game.Get<int>("Total"));
+            }
+        }
+
+        [Fact]
+        public void BackHeldForSomeFramesGoesBackOneScreen()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.Tap(400, 330);
+                game.Back(3);
+                Assert.Equal("Paused", game.Screen);
+                game.Back(3);
+                Assert.Equal("Title", game.Screen);
             }
         }
 

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 
 using Xunit;
@@ -60,6 +62,18 @@ namespace Jem_Catch.Tests
             Touch(TouchLocationState.Pressed, x, y);
             Step();
             Touch(TouchLocationState.Released, x, y);
+        }
+
+        /// <summary>
+        /// Escape, the desktop's Back button, held down for some frames and then let go for one.
+        /// </summary>
+        public void Back(int frames)
+        {
+            List<Keys> keys = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            keys.Add(Keys.Escape);
+            Step(frames);
+            keys.Remove(Keys.Escape);
+            Step();
         }
 
         public T Get<T>(string name)
