@@ -7,8 +7,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
-using Math = System.Math;
-
 using Microsoft.Xna.Framework.Input.Touch;
 
 namespace Jem_Catch
