@@ -37,7 +37,7 @@ namespace Jem_Catch
         private Vector2 mPauseIconPos = new Vector2(30, 100);
 
         // Create Timer To Track Time
-        private System.Random number = new System.Random();
+        private Random number = new Random();
         private float timerRed;
         private float timerGreen;
 
@@ -400,7 +400,7 @@ namespace Jem_Catch
             {
                 // Milliseconds is only the millisecond part of the elapsed TimeSpan, which is
                 // enough at about 33 ms per frame.
-                timerRed += (float)(gameTime.ElapsedGameTime.Milliseconds);
+                timerRed += gameTime.ElapsedGameTime.Milliseconds;
                 // Red waits over 2000 ms on the ground before counting as a miss, green only over
                 // 700 ms, so a grounded red ball stays catchable longer.
                 if(timerRed > 2000)
@@ -411,7 +411,7 @@ namespace Jem_Catch
             }
             if(mGreenBallPos.Y >= 450)
             {
-                timerGreen += (float)(gameTime.ElapsedGameTime.Milliseconds);
+                timerGreen += gameTime.ElapsedGameTime.Milliseconds;
                 if (timerGreen > 700)
                 {
                     ResetGreen();
