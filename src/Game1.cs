@@ -37,7 +37,7 @@ namespace Jem_Catch
         private Vector2 mPauseIconPos = new Vector2(30, 100);
 
         // Create Timer To Track Time
-        private Random number = new Random();
+        private Random random = new Random();
         private float timerRed;
         private float timerGreen;
 
@@ -132,14 +132,14 @@ namespace Jem_Catch
         {
             // Next's upper bound is exclusive, so red spawns at x 80 to 779 and green at 80 to
             // 769; resetting the timer restarts the ground wait.
-            int Xposition = number.Next(80, 780);
+            int Xposition = random.Next(80, 780);
             mRedBallPos = new Vector2(Xposition, 0);
             timerRed = 0;
         }
 
         private void ResetGreen()
         {
-            int Xposition = number.Next(80, 770);
+            int Xposition = random.Next(80, 770);
             mGreenBallPos = new Vector2(Xposition, 0);
             timerGreen = 0;
         }
