@@ -425,20 +425,20 @@ namespace Jem_Catch
         {
             // The cart's hit box skips its first 50 pixels from the left and starts 20 down, so
             // only the tray area catches balls.
-            Rectangle mPlayerRect = new Rectangle((int)mPlayerPosition.X + 50, (int)mPlayerPosition.Y + 20, mPlayerSprite.Width - 50, mPlayerSprite.Height);
-            Rectangle mRedBallRect = new Rectangle((int)mRedBallPos.X, (int)mRedBallPos.Y, mRedBall.Width, mRedBall.Height);
-            Rectangle mGreenBallRect = new Rectangle((int)mGreenBallPos.X, (int)mGreenBallPos.Y , mGreenBall.Width , mGreenBall.Height);
+            Rectangle playerRect = new Rectangle((int)mPlayerPosition.X + 50, (int)mPlayerPosition.Y + 20, mPlayerSprite.Width - 50, mPlayerSprite.Height);
+            Rectangle redBallRect = new Rectangle((int)mRedBallPos.X, (int)mRedBallPos.Y, mRedBall.Width, mRedBall.Height);
+            Rectangle greenBallRect = new Rectangle((int)mGreenBallPos.X, (int)mGreenBallPos.Y , mGreenBall.Width , mGreenBall.Height);
 
             // Green is tested before red; both can score in the same frame, and the level check
             // below sees both points.
-            if(mGreenBallRect.Intersects(mPlayerRect))
+            if(greenBallRect.Intersects(playerRect))
             {
                 Score++;
                 Total++;
                 ResetGreen();
             }
 
-            if(mRedBallRect.Intersects(mPlayerRect))
+            if(redBallRect.Intersects(playerRect))
             {
                 Score++;
                 Total++;
